@@ -208,7 +208,7 @@ public class PlayerRotation : MonoBehaviour
 		RLGunText.text = DplayerGunBurst + "/∞";
 		
 		if (!SPlayerProperties.GunMachine.animation.isPlaying && SelWeapon == WEAPON_GUN) {
-			var y = character.transform.position.y;			
+			var y = cameraVec.y;			
 			var x = character.transform.position;			
 			x.y = y;
 			character.transform.position = x;	

@@ -51,4 +51,141 @@ public class PlayerRotationTests
 		Assert.Equal ("sound Metal", lines [Array.FindIndex (lines, l => l.StartsWith ("> aim Container")) + 3]);
 		Assert.EndsWith ("health 500, weapon 1, shown: pause dialog", Array.Find (lines, l => l.StartsWith ("> PauseButton: ")));
 	}
+
+	[Fact]
+	public void thePistolFiresEightRoundsThenReloads ()
+	{
+		for (int i = 0; i < 7; i++)
+			scene.run ("touch");
+		Assert.Equal (1, player.DplayerGunBurst);
+		Assert.Equal (1, count ("destroyed Enemy1"));
+		Assert.Equal (2.1f, player.character.transform.position.y, 3);
+		scene.act ("touch");
+		Assert.Equal (8, count ("sound TTFire"));
+		Assert.True (player.SPlayerProperties.GunTT.animation.IsPlaying ("TTReload"));
+		scene.run ("wait");
+		scene.run ("touch");
+		Assert.Equal (7, player.DplayerGunBurst);
+	}
+
+	[Fact]
+	public void theMachineGunFiresThirtyRoundsThenReloadsFromTheReserve ()
+	{
+		scene.run ("SecGunButton");
+		scene.act ("touch");
+		Assert.Equal (1.65f, player.character.transform.position.y, 3);
+		scene.run ("wait");
+		Assert.Equal (player.cameraVec.y, player.character.transform.position.y);
+		for (int i = 2; i < 30; i++)
+			scene.run ("touch");
+		scene.act ("touch");
+		Assert.Equal (30, count ("made Flame(Clone)"));
+		Assert.Equal (30, count ("sound Fire"));
+		Assert.True (player.SPlayerProperties.GunMachine.animation.IsPlaying ("Reload"));
+		Assert.Equal (30, player.playerGunBurst);
+		Assert.Equal (60, player.countReload);
+		Assert.InRange (player.timeReload - Time.time, 3, 4);
+
+		scene.run ("touch");
+		scene.run ("ScopeButton");
+		scene.run ("SecGunButton");
+		Assert.Equal (30, count ("made Flame(Clone)"));
+		Assert.False (PlayerRotation.isSnipper);
+		Assert.False (player.SPlayerProperties.GunMachine.activeSelf);
+		while (Time.time <= player.timeReload)
+			scene.run ("wait");
+		scene.run ("touch");
+		Assert.Equal (31, count ("made Flame(Clone)"));
+	}
+
+	[Fact]
+	public void anEmptyMachineGunClicksAtMostOnceASecond ()
+	{
+		scene.run ("SecGunButton");
+		player.playerGunBurst = 0;
+		player.countReload = 0;
+		scene.act ("touch");
+		scene.act ("touch");
+		Assert.Equal (1, count ("sound EmptyBurst"));
+		scene.run ("wait");
+		scene.run ("touch");
+		Assert.Equal (2, count ("sound EmptyBurst"));
+		Assert.Equal (0, count ("made Flame(Clone)"));
+	}
+
+	[Fact]
+	public void theRocketLauncherDestroysWhatItHitsAndRunsOutAfterTwoRockets ()
+	{
+		scene.run ("RLButton");
+		scene.act ("touch");
+		Assert.Equal (1, player.counterRL);
+		Assert.Equal (1, count ("sound RLFire"));
+		Assert.Equal (5000, GameObject.Find ("Rocket(Clone)").rigidbody.force.z);
+		Assert.False (player.rlRocket.activeSelf);
+		Assert.NotNull (GameObject.Find ("Enemy1"));
+		scene.run ("wait");
+		Assert.Equal (1, count ("made Explosion(Clone)"));
+		Assert.Null (GameObject.Find ("Enemy1"));
+		scene.run ("aim", "Heli");
+		Assert.True (player.rlRocket.activeSelf);
+		scene.run ("touch");
+		scene.run ("wait");
+		Assert.Null (GameObject.Find ("Apache(Clone)"));
+		Assert.False (player.rlRocket.activeSelf);
+		scene.run ("touch");
+		Assert.Equal (1, count ("sound EmptyBurst"));
+		scene.run ("DifGunButton");
+		scene.run ("RLButton");
+		Assert.Equal (player.WEAPON_TT, player.SelWeapon);
+	}
+
+	[Fact]
+	public void aRocketOnAContainerOnlyExplodesBehindIt ()
+	{
+		scene.run ("RLButton");
+		scene.run ("aim", "Container");
+		scene.run ("touch");
+		scene.run ("wait");
+		Assert.NotNull (GameObject.Find ("Container"));
+		Assert.InRange (GameObject.Find ("Explosion(Clone)").transform.position.z, 19, 20);
+	}
+
+	[Fact]
+	public void anEnemyIsHitThenKilledByItsSecondShot ()
+	{
+		Animation enemy = GameObject.Find ("Enemy1").animation;
+		scene.act ("touch");
+		Assert.True (enemy.IsPlaying ("StandingGetHit"));
+		Assert.Equal (1, count ("made FireEffect(Clone)"));
+		scene.run ("wait");
+		scene.act ("touch");
+		Assert.True (enemy.IsPlaying ("Dayingonbelt") || enemy.IsPlaying ("Daying_on_back"));
+		Assert.Equal (2, player.enemyPower);
+		Assert.NotNull (GameObject.Find ("Enemy1"));
+		scene.run ("wait");
+		scene.run ("wait");
+		Assert.Null (GameObject.Find ("Enemy1"));
+	}
+
+	[Fact]
+	public void gunShotsGiveEachSurfaceItsEffect ()
+	{
+		scene.run ("health", "500");
+		foreach (string tag in new[] { "Container", "Health", "Tower", "Terrain" }) {
+			scene.run ("aim", tag);
+			scene.run ("touch");
+		}
+		Assert.Equal (1, count ("sound Metal"));
+		Assert.Equal (1, count ("made Metal(Clone)"));
+		Assert.Null (GameObject.Find ("Health"));
+		Assert.Equal (1000, player.SPlayerProperties.playerHealth);
+		Assert.Equal (1, count ("made Wood(Clone)"));
+		Assert.Equal (1, count ("made TerrainEffect(Clone)"));
+
+		string before = log.ToString ();
+		player.transform.forward = new Vector3 (0, 0, -1);
+		scene.run ("touch");
+		Assert.Equal (3, player.DplayerGunBurst);
+		Assert.DoesNotContain ("made", log.ToString ().Substring (before.Length));
+	}
 }
