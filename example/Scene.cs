@@ -84,6 +84,7 @@ public class Scene
 		target ((GameObject)UnityEngine.Object.Instantiate (apache, new Vector3 (), Quaternion.identity), "Heli", new Vector3 (0, 8, 10));
 
 		player.Start ();
+		Host.frame (frameTime);
 	}
 
 	static GameObject animated (string name, params object[] clips)

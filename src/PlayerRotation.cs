@@ -155,6 +155,10 @@ public class PlayerRotation : MonoBehaviour
 			}	
 		}
 		
+		if (isPause) {
+			return;
+		}
+		
 		// The fire rectangle is tested once per touch, so two fingers on it start two CameraJerk
 		// coroutines in one frame. The pistol and rocket paths are limited by DFireTime, while the
 		// machine gun is limited only by its burst count and the fire animation.
@@ -197,15 +201,9 @@ public class PlayerRotation : MonoBehaviour
 			}
 						
 		}			
-		// Touch handling and the Escape key run before this check, so shots can still fire while
-		// paused.
-		if (isPause) {
-			return;
-		}
-		
-		difGunText.text = counterRL + "/10";
+		difGunText.text = DplayerGunBurst + "/∞";
 		secGunText.text = playerGunBurst + "/" + countReload;
-		RLGunText.text = DplayerGunBurst + "/∞";
+		RLGunText.text = counterRL + "/10";
 		
 		if (!SPlayerProperties.GunMachine.animation.isPlaying && SelWeapon == WEAPON_GUN) {
 			var y = cameraVec.y;			

@@ -349,9 +349,8 @@ namespace UnityEngine
 
 	public static class Handheld
 	{
-		public static AndroidActivityIndicatorStyle indicatorStyle;
 		public static bool isIndicatorOn;
-		public static void SetActivityIndicatorStyle (AndroidActivityIndicatorStyle style) { indicatorStyle = style; }
+		public static void SetActivityIndicatorStyle (AndroidActivityIndicatorStyle style) { }
 		public static void StartActivityIndicator () { isIndicatorOn = true; Console.WriteLine ("activity indicator"); }
 	}
 

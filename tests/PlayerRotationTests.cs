@@ -188,4 +188,101 @@ public class PlayerRotationTests
 		Assert.Equal (3, player.DplayerGunBurst);
 		Assert.DoesNotContain ("made", log.ToString ().Substring (before.Length));
 	}
+
+	[Fact]
+	public void eachGunButtonShowsOnlyItsGunAndTheScopeZooms ()
+	{
+		PlayerProperties guns = player.SPlayerProperties;
+		Func<bool[]> shown = () => new[] { guns.GunTT.activeSelf, guns.GunMachine.activeSelf, guns.RL.activeSelf };
+		scene.run ("SecGunButton");
+		Assert.Equal (new[] { false, true, false }, shown ());
+		Assert.Equal (2, PlayerPrefs.GetInt ("SelectedGun"));
+		scene.run ("RLButton");
+		Assert.Equal (new[] { false, false, true }, shown ());
+		scene.run ("DifGunButton");
+		Assert.Equal (new[] { true, false, false }, shown ());
+		Assert.Equal (1, PlayerPrefs.GetInt ("SelectedGun"));
+		Assert.Equal (40, player.camera.fieldOfView);
+		Assert.Contains (GUI.drawn, drawn => drawn.Key == player.targetPointer);
+
+		scene.run ("ScopeButton");
+		Assert.Equal (player.WEAPON_GUN, player.SelWeapon);
+		Assert.Equal (10, player.camera.fieldOfView);
+		Assert.Contains (GUI.drawn, drawn => drawn.Key == player.snipper && drawn.Value.width == 1280 && drawn.Value.height == 720);
+		Assert.DoesNotContain (GUI.drawn, drawn => drawn.Key == player.targetPointer);
+		scene.run ("ScopeButton");
+		Assert.False (PlayerRotation.isSnipper);
+	}
+
+	[Fact]
+	public void theHudShowsEachWeaponsAmmoTheHealthBarAndTheHelicopterSound ()
+	{
+		scene.run ("touch");
+		Assert.Equal ("7/∞", player.difGunText.text);
+		Assert.Equal ("30/90", player.secGunText.text);
+		Assert.Equal ("2/10", player.RLGunText.text);
+		Assert.Equal (482 / 1.04f, GUI.drawn [GUI.drawn.Count - 1].Value.height, 2);
+		scene.run ("health", "500");
+		Assert.Equal (0.5f * 482 / 1.04f, GUI.drawn [GUI.drawn.Count - 1].Value.height, 2);
+
+		AudioSource heli = (AudioSource)GameObject.Find ("Apache(Clone)").GetComponent (typeof (AudioSource));
+		PlayerPrefs.SetString ("SoundOn", "False");
+		scene.run ("wait");
+		Assert.False (heli.enabled);
+		PlayerPrefs.SetString ("SoundOn", "True");
+		scene.run ("wait");
+		Assert.True (heli.enabled);
+	}
+
+	[Fact]
+	public void pauseHoldsFireAndShowsAdsUntilResume ()
+	{
+		scene.run ("esc");
+		scene.run ("esc");
+		Assert.True (AdsManager.SharedObject ().isBannerShown);
+		Assert.Equal (1, count ("ad: AdMob interstitial"));
+		scene.run ("touch");
+		Assert.Equal (8, player.DplayerGunBurst);
+
+		scene.run ("PauseButton");
+		Assert.Equal (2, count ("ad: AdMob interstitial"));
+		Assert.False (((AudioSource)GameObject.Find ("Apache(Clone)").GetComponent (typeof (AudioSource))).enabled);
+		Assert.False (player.hud.activeSelf);
+		Assert.True (player.pauseDialog.activeSelf);
+
+		scene.run ("ResumeButton");
+		Assert.False (player.pauseDialog.activeSelf);
+		Assert.True (player.hud.activeSelf);
+		Assert.False (AdsManager.SharedObject ().isBannerShown);
+		scene.run ("touch");
+		Assert.Equal (7, player.DplayerGunBurst);
+		scene.run ("esc");
+		Assert.Equal (3, count ("ad: AdMob interstitial"));
+	}
+
+	[Fact]
+	public void noHealthEndsTheGame ()
+	{
+		scene.run ("health", "0");
+		PlayerProperties guns = player.SPlayerProperties;
+		Assert.False (guns.GunTT.activeSelf || guns.GunMachine.activeSelf || guns.RL.activeSelf);
+		Assert.True (PlayerRotation.isPause);
+		Assert.True (AdsManager.SharedObject ().isBannerShown);
+		Assert.Equal (1, count ("ad: Chartboost interstitial"));
+		Assert.False (player.hud.activeSelf);
+		Assert.True (player.gameOverDialog.activeSelf);
+	}
+
+	[Fact]
+	public void restartAndMenuAskForTheirLevels ()
+	{
+		scene.run ("PauseButton");
+		scene.run ("RestartButton");
+		Assert.True (Handheld.isIndicatorOn);
+		Assert.False (PlayerRotation.isPause);
+		Assert.Equal (1, Application.loadedLevel);
+		Assert.False (AdsManager.SharedObject ().isBannerShown);
+		scene.run ("MenuButton");
+		Assert.Equal (0, Application.loadedLevel);
+	}
 }
