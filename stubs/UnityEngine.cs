@@ -101,8 +101,6 @@ namespace UnityEngine
 
 		internal void destroy ()
 		{
-			if (!this)
-				return;
 			destroyed = true;
 			GameObject.all.Remove (this as GameObject);
 			Console.WriteLine ("destroyed " + name);
