@@ -93,18 +93,12 @@ public class PlayerRotation : MonoBehaviour
 	public UnityEngine.UI.Text secGunText;
 	public UnityEngine.UI.Text RLGunText;
 	
-	/// <summary>
-	/// Screen size is read once here, so a later change of resolution or orientation does not move
-	/// the fire rectangle, health bar or font sizes.
-	/// </summary>
-	public PlayerRotation ()
-	{
-		SW = Screen.width;
-		SH = Screen.height;				
-	}
-
 	public virtual void Start ()
 	{
+		// Screen size is read once here, so a later change of resolution or orientation does not move
+		// the fire rectangle, health bar or font sizes.
+		SW = Screen.width;
+		SH = Screen.height;				
 		SelWeapon = WEAPON_TT;
 		rectFire = new Rect ((SW * 0.87f), (SH * 0.22f), (SW * 0.11f), (SW * 0.12f));
 		

@@ -131,7 +131,9 @@ namespace UnityEngine
 
 		public T AddComponent<T> () where T : Component, new ()
 		{
+			Screen.constructing = true;
 			T component = new T ();
+			Screen.constructing = false;
 			component.gameObject = this;
 			components.Add (component);
 			return component;
@@ -182,9 +184,20 @@ namespace UnityEngine
 		public static float time;
 	}
 
+	// Unity refuses the screen's size to a component's constructor, which runs while the scene loads.
 	public static class Screen
 	{
-		public static int width, height;
+		internal static bool constructing;
+		static int w, h;
+		public static int width { get { return size (w); } set { w = value; } }
+		public static int height { get { return size (h); } set { h = value; } }
+
+		static int size (int value)
+		{
+			if (constructing)
+				throw new InvalidOperationException ("Screen is not allowed to be called from a MonoBehaviour constructor; call it in Start.");
+			return value;
+		}
 	}
 
 	public static class Input
