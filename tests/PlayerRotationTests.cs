@@ -224,6 +224,9 @@ public class PlayerRotationTests
 		Assert.Equal (482 / 1.04f, GUI.drawn [GUI.drawn.Count - 1].Value.height, 2);
 		scene.run ("health", "500");
 		Assert.Equal (0.5f * 482 / 1.04f, GUI.drawn [GUI.drawn.Count - 1].Value.height, 2);
+		scene.run ("aim", "Health");
+		scene.run ("touch");
+		Assert.Equal (482 / 1.04f, GUI.drawn [GUI.drawn.Count - 1].Value.height, 2);
 
 		AudioSource heli = (AudioSource)GameObject.Find ("Apache(Clone)").GetComponent (typeof (AudioSource));
 		PlayerPrefs.SetString ("SoundOn", "False");
