@@ -533,14 +533,18 @@ public class PlayerRotation : MonoBehaviour
 	
 	public virtual void SecGunButton ()
 	{
-		SelWeapon = WEAPON_GUN;	
-		changeWeapon ();			
+		if (Time.time > timeReload) {
+			SelWeapon = WEAPON_GUN;	
+			changeWeapon ();			
+		}
 	}
 	
 	public virtual void DifGunButton ()
 	{
-		SelWeapon = WEAPON_TT;
-		changeWeapon ();
+		if (Time.time > timeReload) {
+			SelWeapon = WEAPON_TT;
+			changeWeapon ();
+		}
 	}
 	
 	public virtual void ResumeButton ()

@@ -88,10 +88,11 @@ public class PlayerRotationTests
 
 		scene.run ("touch");
 		scene.run ("ScopeButton");
-		scene.run ("SecGunButton");
+		scene.run ("DifGunButton");
 		Assert.Equal (30, count ("made Flame(Clone)"));
 		Assert.False (PlayerRotation.isSnipper);
-		Assert.False (player.SPlayerProperties.GunMachine.activeSelf);
+		Assert.Equal (player.WEAPON_GUN, player.SelWeapon);
+		Assert.True (player.SPlayerProperties.GunMachine.activeSelf);
 		while (Time.time <= player.timeReload)
 			scene.run ("wait");
 		scene.run ("touch");
