@@ -24,6 +24,7 @@ public class PlayerRotation : MonoBehaviour
 	static public float rotationSpeed = 130.0f;
 	public float speed = 0.8f;
 	public int enemyPower = 2;
+	private System.Collections.Generic.Dictionary<GameObject, int> enemyPowers = new System.Collections.Generic.Dictionary<GameObject, int> ();
 	public int playerGunBurst = 30;
 	public int DplayerGunBurst = 8;
 	public int rlGunBurst = 1;
@@ -395,9 +396,12 @@ public class PlayerRotation : MonoBehaviour
 			if (hit.collider.tag == "Enemy1") {
 			GameObject fireEffect = (GameObject)Instantiate (prefebFireEffect, hit.point, transform.rotation);
 			Destroy (fireEffect, 0.25f);
-			// enemyPower is one field shared by every enemy. Two hits on different enemies count
-			// toward killing whichever one is hit second.
+			// enemyPower holds the power of the enemy hit; each enemy starts at 2.
+			if (!enemyPowers.TryGetValue (hit.collider.gameObject, out enemyPower)) {
+				enemyPower = 2;
+			}
 			enemyPower--;
+			enemyPowers [hit.collider.gameObject] = enemyPower;
 			hit.collider.gameObject.animation.Play ("StandingGetHit");	
 			hit.collider.gameObject.animation.CrossFade ("Recovery_knocked_backward", 1.2f);
 				

@@ -155,10 +155,14 @@ public class PlayerRotationTests
 	public void anEnemyIsHitThenKilledByItsSecondShot ()
 	{
 		Animation enemy = GameObject.Find ("Enemy1").animation;
+		GameObject other = (GameObject)UnityEngine.Object.Instantiate (enemy.gameObject, new Vector3 (3, 1.6f, 10), Quaternion.identity);
 		scene.act ("touch");
 		Assert.True (enemy.IsPlaying ("StandingGetHit"));
 		Assert.Equal (1, count ("made FireEffect(Clone)"));
 		scene.run ("wait");
+		player.transform.forward = (other.transform.position - player.transform.position).normalized;
+		scene.run ("touch");
+		player.transform.forward = new Vector3 (0, 0, 1);
 		scene.act ("touch");
 		Assert.True (enemy.IsPlaying ("Dayingonbelt") || enemy.IsPlaying ("Daying_on_back"));
 		Assert.Equal (2, player.enemyPower);
@@ -166,6 +170,7 @@ public class PlayerRotationTests
 		scene.run ("wait");
 		scene.run ("wait");
 		Assert.Null (GameObject.Find ("Enemy1"));
+		Assert.NotNull (GameObject.Find ("Enemy1(Clone)"));
 	}
 
 	[Fact]
