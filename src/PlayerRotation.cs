@@ -30,7 +30,7 @@ public class PlayerRotation : MonoBehaviour
 	public int rlGunBurst = 1;
 	public int timeReload;
 	public int DtimeReload;
-	public int DFireTime;
+	public float DFireTime;
 	public int countReload = 90;
 	public int counterRL = 2;
 	
@@ -288,9 +288,7 @@ public class PlayerRotation : MonoBehaviour
 		// The pistol branch checks DFireTime itself, because Update starts this coroutine without
 		// a time check whenever the pistol has rounds.
 		if (SelWeapon == WEAPON_TT && Time.time > DFireTime) {
-			// With the 0.5 s added and the int cast, at Time.time 2.2 the next pistol shot waits
-			// until after 2. This gives a real delay of 0 to 1 s depending on the fractional part.
-			DFireTime = (int)(Time.time + 0.5f);
+			DFireTime = Time.time + 0.5f;
 			
 			if (DplayerGunBurst > 0) {
 				SPlayerProperties.GunTT.animation.Play ("TTFire");
