@@ -383,6 +383,8 @@ public class PlayerRotation : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator checkHit ()
 	{	
+		// Each shot keeps its own hit, which a later shot's hit test would overwrite in the field.
+		RaycastHit hit;
 		Ray ray = Camera.main.ViewportPointToRay (new Vector3 (0.5f, 0.5f, 0));
 		if (!Physics.Raycast (ray, out hit)) {
 			yield break;
