@@ -123,6 +123,7 @@ public class PlayerRotation : MonoBehaviour
 		guiSkin.customStyles [2].fontSize = (int)(SW * 0.05f);
 		
 		isPause = false;
+		isSnipper = false;
 		
 		AdsManager.SharedObject ().HideBanner ();
 	}

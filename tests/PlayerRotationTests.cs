@@ -14,7 +14,6 @@ public class PlayerRotationTests
 	public PlayerRotationTests ()
 	{
 		Console.SetOut (log);
-		PlayerRotation.isSnipper = false;
 		scene = new Scene ();
 		player = scene.player;
 	}
@@ -285,6 +284,7 @@ public class PlayerRotationTests
 	[Fact]
 	public void restartAndMenuAskForTheirLevels ()
 	{
+		scene.run ("ScopeButton");
 		scene.run ("PauseButton");
 		scene.run ("RestartButton");
 		Assert.True (Handheld.isIndicatorOn);
@@ -293,5 +293,7 @@ public class PlayerRotationTests
 		Assert.False (AdsManager.SharedObject ().isBannerShown);
 		scene.run ("MenuButton");
 		Assert.Equal (0, Application.loadedLevel);
+		new Scene ();
+		Assert.False (PlayerRotation.isSnipper);
 	}
 }
