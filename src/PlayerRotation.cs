@@ -201,10 +201,9 @@ public class PlayerRotation : MonoBehaviour
 		RLGunText.text = counterRL + "/10";
 		
 		if (!SPlayerProperties.GunMachine.animation.isPlaying && SelWeapon == WEAPON_GUN) {
-			var y = cameraVec.y;			
-			var x = character.transform.position;			
-			x.y = y;
-			character.transform.position = x;	
+			var position = character.transform.position;			
+			position.y = cameraVec.y;
+			character.transform.position = position;	
 		}
 				
 		// This runs every frame while health is zero or below. isPause being set makes the early
@@ -275,10 +274,9 @@ public class PlayerRotation : MonoBehaviour
 			if (playerGunBurst > 0) {
 				playerGunBurst--;
 				StartCoroutine (checkHit ());
-				var y = transform.position.y + 0.05f;
-				var x = character.transform.position;			
-				x.y = y;
-				character.transform.position = x;
+				var position = character.transform.position;			
+				position.y = transform.position.y + 0.05f;
+				character.transform.position = position;
 			}
 			if (Time.time > timeReload && playerGunBurst <= 0 && countReload > 0) {		
 				ReloadWeapon ();
@@ -296,10 +294,9 @@ public class PlayerRotation : MonoBehaviour
 					AudioSource.PlayClipAtPoint (TTFireSound, transform.position);
 				}				
 				StartCoroutine (checkHit ());
-				var y = transform.position.y + 0.5f;
-				var x = character.transform.position;			
-				x.y = y;
-				character.transform.position = x;
+				var position = character.transform.position;			
+				position.y = transform.position.y + 0.5f;
+				character.transform.position = position;
 				
 				DplayerGunBurst--;
 			}
@@ -323,10 +320,9 @@ public class PlayerRotation : MonoBehaviour
 				if(PlayerPrefs.GetString("SoundOn") == "True") {
 					AudioSource.PlayClipAtPoint (RLFireSound, transform.position);
 				}				
-				var y = transform.position.y + 0.05f;
-				var x = character.transform.position;			
-				x.y = y;						
-				character.transform.position = x;				
+				var position = character.transform.position;			
+				position.y = transform.position.y + 0.05f;						
+				character.transform.position = position;				
 				rlGunBurst--;				
 			}
 			if (rlGunBurst <= 0) {
