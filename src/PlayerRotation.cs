@@ -12,7 +12,7 @@ public class PlayerRotation : MonoBehaviour
 	public GameObject prefebRLPartical;
 	public GameObject gunFireFlamePos;
 	public GameObject gunFireFlame; 
-	private GameObject prefebRL;
+	private GameObject firedRocket;
 	public GameObject prefabExplosion;		
 	public GameObject enemyRegdollPrefab;
 	public GameObject enemyFirePos;
@@ -312,8 +312,8 @@ public class PlayerRotation : MonoBehaviour
 			
 		
 			prefebRLPartical.gameObject.SetActive(true);
-			prefebRL = (GameObject)Instantiate (rlRocket, rlRocket.transform.position, rlRocket.transform.rotation);	
-			prefebRL.gameObject.rigidbody.AddForce (transform.TransformDirection (new Vector3 (0, 0, 5000)));
+			firedRocket = (GameObject)Instantiate (rlRocket, rlRocket.transform.position, rlRocket.transform.rotation);	
+			firedRocket.gameObject.rigidbody.AddForce (transform.TransformDirection (new Vector3 (0, 0, 5000)));
 			if (rlGunBurst > 0) {
 				StartCoroutine (checkHit ());		
 							
@@ -444,15 +444,15 @@ public class PlayerRotation : MonoBehaviour
 				yield return new WaitForSeconds(0.5f);
 				explosion = (GameObject)Instantiate (prefabExplosion, hit.point, transform.rotation);
 				Destroy (explosion, 2);
-				// prefebRL holds only the latest rocket, so if two rockets are in flight, the
+				// firedRocket holds only the latest rocket, so if two rockets are in flight, the
 				// earlier one is not destroyed here.
-				Destroy (prefebRL, 1);				
+				Destroy (firedRocket, 1);				
 				Destroy (hit.collider.gameObject);
 			} else if (hit.collider.tag == "Heli") {
 				yield return new WaitForSeconds(0.5f);
 				explosion = (GameObject)Instantiate (prefabExplosion, hit.point, transform.rotation);
 				Destroy (explosion, 2);	
-				Destroy (prefebRL, 1);	
+				Destroy (firedRocket, 1);	
 				// Any helicopter hit destroys the first object found by the name Apache(Clone),
 				// not the collider that was hit.
 				GameObject heli = GameObject.Find("Apache(Clone)");
@@ -461,12 +461,12 @@ public class PlayerRotation : MonoBehaviour
 				yield return new WaitForSeconds(1);
 				explosion = (GameObject)Instantiate (prefabExplosion, hit.point + new Vector3(0, 0, 10), transform.rotation);
 				Destroy (explosion, 2);
-				Destroy (prefebRL, 1);	
+				Destroy (firedRocket, 1);	
 			} else if ((hit.collider.tag == "Tower") || (hit.collider.tag == "Untagged") || (hit.collider.tag == "Terrain")) {
 				yield return new WaitForSeconds(0.5f);
 				explosion = (GameObject)Instantiate (prefabExplosion, hit.point, transform.rotation);
 				Destroy (explosion, 2);	
-				Destroy (prefebRL, 1);
+				Destroy (firedRocket, 1);
 			}
 		}
 		
